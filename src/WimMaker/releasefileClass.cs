@@ -1,0 +1,324 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Security.AccessControl;
+using Microsoft.Win32;
+
+namespace WimMaker
+{
+	public class releasefileClass
+	{
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string releasefile(int imagex)
+		{
+			// Only these codes are accepted; anything else yields an empty path without touching
+			// the disk.
+			if (imagex != 6 && imagex != 7 && imagex != 8 && imagex != 81 && imagex != 999)
+			{
+				return string.Empty;
+			}
+			string text = string.Empty;
+			// 999 never unpacks a resource: it prefers the kit's tool and falls back to the system
+			// directory even if that file is absent.
+			if (imagex == 999)
+			{
+				text = GetDISM();
+				if (!File.Exists(text))
+				{
+					text = Environment.SystemDirectory + StringPool.StringLookup.SA4El0nhDC(4704);
+				}
+				return text;
+			}
+			try
+			{
+				string name = Assembly.GetExecutingAssembly().GetName().Name;
+				// The resource name is built from the version code, so each accepted code other
+				// than 999 needs a matching embedded resource; a missing one gives a null stream
+				// and an empty result.
+				Stream manifestResourceStream = Assembly.GetExecutingAssembly().GetManifestResourceStream(name + StringPool.StringLookup.SA4El0nhDC(4726) + imagex + StringPool.StringLookup.SA4El0nhDC(4138));
+				byte[] buffer = new byte[manifestResourceStream.Length];
+				// A single Read may return fewer bytes than requested; the buffer is sized from
+				// Length.
+				manifestResourceStream.Read(buffer, 0, (int)manifestResourceStream.Length);
+				Directory.CreateDirectory(Path.GetTempPath() + StringPool.StringLookup.SA4El0nhDC(112));
+				text = Path.GetTempPath() + StringPool.StringLookup.SA4El0nhDC(4764) + imagex + StringPool.StringLookup.SA4El0nhDC(4138);
+				// FileMode.Create overwrites a copy left by an earlier run.
+				FileStream output = new FileStream(text, FileMode.Create);
+				BinaryWriter binaryWriter = new BinaryWriter(output);
+				binaryWriter.Write(buffer, 0, buffer.Length);
+				binaryWriter.Close();
+				output.Close();
+			}
+			catch
+			{
+			}
+			// On failure text may already hold the target path even though nothing was written, so
+			// callers cannot rely on a non-empty result.
+			return text;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public void closefile(string filefullname)
+		{
+			try
+			{
+				// A locked file is skipped rather than deleted; errors are swallowed, so no
+				// outcome is reported.
+				if (File.Exists(filefullname) && !IsFileInUse(filefullname))
+				{
+					File.Delete(filefullname);
+				}
+			}
+			catch
+			{
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool IsFileInUse(string fileName)
+		{
+			// Returns false for a missing file; only an IOException from an exclusive open counts
+			// as in use.
+			bool flag = true;
+			if (File.Exists(fileName))
+			{
+				FileStream fileStream = null;
+				try
+				{
+					fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.None);
+					flag = false;
+				}
+				catch (IOException)
+				{
+					return true;
+				}
+				finally
+				{
+					fileStream?.Close();
+				}
+				return flag;
+			}
+			return false;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool IsImageToolExs(int imagex)
+		{
+			// Unknown codes report true, unlike releasefile, which rejects them.
+			bool result = true;
+			switch (imagex)
+			{
+			case 6:
+				if (!File.Exists(Path.GetTempPath() + StringPool.StringLookup.SA4El0nhDC(4764) + imagex + StringPool.StringLookup.SA4El0nhDC(4138)))
+				{
+					result = false;
+				}
+				break;
+			case 7:
+				if (!File.Exists(Path.GetTempPath() + StringPool.StringLookup.SA4El0nhDC(4764) + imagex + StringPool.StringLookup.SA4El0nhDC(4138)))
+				{
+					result = false;
+				}
+				break;
+			case 8:
+				if (!File.Exists(Path.GetTempPath() + StringPool.StringLookup.SA4El0nhDC(4764) + imagex + StringPool.StringLookup.SA4El0nhDC(4138)))
+				{
+					result = false;
+				}
+				break;
+			case 81:
+				if (!File.Exists(Path.GetTempPath() + StringPool.StringLookup.SA4El0nhDC(4764) + imagex + StringPool.StringLookup.SA4El0nhDC(4138)))
+				{
+					result = false;
+				}
+				break;
+			case 999:
+				if (!File.Exists(Environment.SystemDirectory + StringPool.StringLookup.SA4El0nhDC(4704)))
+				{
+					result = false;
+				}
+				break;
+			default:
+				result = true;
+				break;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool IsFileExists(string fullfilename)
+		{
+			return File.Exists(fullfilename);
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool IsFilePathCanbeUsed(string path, bool blank)
+		{
+			bool result = false;
+			if (!Directory.Exists(path))
+			{
+				return false;
+			}
+			DirectoryInfo directoryInfo = new DirectoryInfo(path);
+			DirectorySecurity directorySecurity = new DirectorySecurity(path, AccessControlSections.Access);
+			// A folder with protected access rules is rejected regardless of contents.
+			if (!directorySecurity.AreAccessRulesProtected)
+			{
+				if (blank)
+				{
+					// With blank set, any file or subfolder makes the path unusable.
+					if (directoryInfo.GetFiles().Length + directoryInfo.GetDirectories().Length == 0)
+					{
+						result = true;
+					}
+					else
+					{
+						result = false;
+					}
+				}
+				else
+				{
+					result = true;
+				}
+			}
+			else
+			{
+				result = false;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public bool DeleteDir(string strPath)
+		{
+			try
+			{
+				// Only the contents are removed; the folder named by strPath itself is kept.
+				strPath = strPath.Trim().ToString();
+				if (Directory.Exists(strPath))
+				{
+					string[] fileSystemEntries = Directory.GetFileSystemEntries(strPath);
+					foreach (string text in fileSystemEntries)
+					{
+						if (File.Exists(text))
+						{
+							FileInfo fileInfo = new FileInfo(text);
+							// Matches on the attributes' text form, so the attribute is cleared
+							// before File.Delete.
+							if (fileInfo.Attributes.ToString().IndexOf(StringPool.StringLookup.SA4El0nhDC(4798)) != -1)
+							{
+								fileInfo.Attributes = FileAttributes.Normal;
+							}
+							File.Delete(text);
+						}
+						else
+						{
+							DirectoryInfo directoryInfo = new DirectoryInfo(text);
+							if (directoryInfo.GetFiles().Length + directoryInfo.GetDirectories().Length != 0)
+							{
+								DeleteDir(directoryInfo.FullName);
+							}
+							// Directory.Delete without recursion needs the folder empty, hence the
+							// recursive call first.
+							Directory.Delete(text);
+						}
+					}
+				}
+				return true;
+			}
+			catch (Exception)
+			{
+				// Any failure stops the walk midway, possibly leaving some entries deleted.
+				return false;
+			}
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		public string GetDISM()
+		{
+			string result = string.Empty;
+			string text = StringPool.StringLookup.SA4El0nhDC(4818);
+			try
+			{
+				RegistryKey registryKey = null;
+				RegistryKey parentKey = Registry.LocalMachine.OpenSubKey(StringPool.StringLookup.SA4El0nhDC(4898));
+				string[] valueNames = parentKey.GetSubKeyNames();
+				// If the preferred subkey name exists it is chosen, otherwise the default kept in
+				// text.
+				foreach (string text2 in valueNames)
+				{
+					if (text2 == StringPool.StringLookup.SA4El0nhDC(4918))
+					{
+						text = StringPool.StringLookup.SA4El0nhDC(4944);
+						break;
+					}
+				}
+				registryKey = parentKey.OpenSubKey(text);
+				if (registryKey == null)
+				{
+					text = StringPool.StringLookup.SA4El0nhDC(4818);
+					registryKey = parentKey.OpenSubKey(text);
+				}
+				string[] valueNames2 = registryKey.GetValueNames();
+				for (int j = 0; j < valueNames2.Length; j++)
+				{
+					// Non-matching value names are blanked, not removed; they sort last and
+					// GetValue on them is then attempted.
+					if (!valueNames2[j].StartsWith(StringPool.StringLookup.SA4El0nhDC(5048)))
+					{
+						valueNames2[j] = string.Empty;
+					}
+				}
+				// Descending order puts the highest-ranked matching name first, so the first
+				// non-empty value wins.
+				valueNames2 = SortDescending(valueNames2);
+				string text3 = string.Empty;
+				string[] array = valueNames2;
+				foreach (string name in array)
+				{
+					// A name with no value returns null and throws, which makes the whole lookup
+					// return empty.
+					text3 = registryKey.GetValue(name).ToString().Trim();
+					if (string.IsNullOrEmpty(text3))
+					{
+						continue;
+					}
+					if (text3.EndsWith(StringPool.StringLookup.SA4El0nhDC(5068)))
+					{
+						result = text3 + StringPool.StringLookup.SA4El0nhDC(5074);
+						break;
+					}
+					result = text3 + StringPool.StringLookup.SA4El0nhDC(5206);
+					break;
+				}
+			}
+			catch
+			{
+				result = string.Empty;
+			}
+			return result;
+		}
+
+		[MethodImpl(MethodImplOptions.NoInlining)]
+		private string[] SortDescending(string[] items)
+		{
+			string text = string.Empty;
+			for (int i = 0; i < items.Length; i++)
+			{
+				// Bubble sort in place: after pass i the last i items are settled; the input array
+				// is modified and returned.
+				for (int j = 0; j < items.Length - i - 1; j++)
+				{
+					if (string.Compare(items[j + 1], items[j]) > 0)
+					{
+						text = items[j];
+						items[j] = items[j + 1];
+						items[j + 1] = text;
+					}
+				}
+			}
+			return items;
+		}
+	}
+}
