@@ -704,8 +704,6 @@ namespace WimMaker
                     }
                     else
                     {
-                        // These flags are appended to the text but the Concat below reassigns it,
-                        // so they do not reach the arguments.
                         if (advancedOption1CheckBox.Checked)
                         {
                             text += StringPool.StringLookup.Get(622);
@@ -718,6 +716,7 @@ namespace WimMaker
                         // strings in this fixed order.
                         text = string.Concat(new object[]
                         {
+                        text,
                         StringPool.StringLookup.Get(1548),
                         imageFileTextBox.Text.Trim(),
                         StringPool.StringLookup.Get(988),
