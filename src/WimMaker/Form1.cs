@@ -21,6 +21,8 @@ namespace WimMaker
 
         private static int outputLineCount;
 
+        private static readonly object outputLock = new object();
+
         private int toolId;
 
         private bool toolFinished;
@@ -414,10 +416,9 @@ namespace WimMaker
                     string text = string.Empty;
                     if (!string.IsNullOrEmpty(imageIndexTextBox.Text.Trim()))
                     {
-                        // Zero falls back to index 1; the key filter only lets digits and
-                        // backspace through, but a pasted or very long value can still make
-                        // Convert.ToInt32 throw here.
-                        imageIndex = ((Convert.ToInt32(imageIndexTextBox.Text.Trim()) > 0) ? Convert.ToInt32(imageIndexTextBox.Text.Trim()) : 1);
+                        // Zero, and a pasted value that is no number or too long for one, fall
+                        // back to index 1.
+                        imageIndex = ((int.TryParse(imageIndexTextBox.Text.Trim(), out int index) && index > 0) ? index : 1);
                     }
                     if (applyOptionEnabled)
                     {
@@ -452,7 +453,7 @@ namespace WimMaker
                 string fileName = StringPool.StringLookup.Get(342) + fileHelper.releasefile(toolId) + StringPool.StringLookup.Get(342);
                 if (!fileHelper.IsImageToolExs(toolId))
                 {
-                    WriteLog(StringPool.StringLookup.Get(1088));
+                    EndRunWithLog(StringPool.StringLookup.Get(1088));
                     return;
                 }
                 // These counters are reset before the process starts so the timer does not treat
@@ -471,28 +472,38 @@ namespace WimMaker
                 process.StartInfo.CreateNoWindow = true;
                 outputBuffer = new StringBuilder("");
                 process.OutputDataReceived += OnOutputDataReceived;
+                process.ErrorDataReceived += OnOutputDataReceived;
                 process.Start();
-                // Output is read asynchronously line by line; only standard output gets a handler,
-                // so standard error is redirected but never read here.
+                // Standard output and standard error are both read asynchronously line by line
+                // into the same buffer, so neither pipe can fill and block the tool.
                 process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
                 process.WaitForExit();
                 process.Close();
-                // The finished flag is only set when at least one non-empty line arrived, so a run
-                // with no output leaves the timer in its waiting branch and never shows the
-                // closing banner.
-                if (outputLineCount > 0)
-                {
-                    toolFinished = true;
-                }
+                toolFinished = true;
             }
-            catch
+            catch (Exception ex)
             {
+                EndRunWithLog(ex.Message);
             }
         }
 
         /// <summary>
+        /// Called from the worker thread when a run ends without starting or finishing the tool;
+        /// stops the timer and writes the entry on the UI thread.
+        /// </summary>
+        private void EndRunWithLog(string o)
+        {
+            logBox.Invoke((UiUpdateHandler)delegate
+            {
+                outputTimer.Enabled = false;
+                WriteLog(o);
+            });
+        }
+
+        /// <summary>
         /// Runs on a thread-pool thread, not the UI thread; it only touches the static counter and
-        /// buffer, which the timer reads on the UI thread.
+        /// buffer, under outputLock, which the timer also takes to read them on the UI thread.
         /// </summary>
         private static void OnOutputDataReceived(object o, DataReceivedEventArgs v)
         {
@@ -500,8 +511,11 @@ namespace WimMaker
             // lines with text.
             if (!string.IsNullOrEmpty(v.Data))
             {
-                outputLineCount++;
-                outputBuffer.Append(Environment.NewLine + v.Data);
+                lock (outputLock)
+                {
+                    outputLineCount++;
+                    outputBuffer.Append(Environment.NewLine + v.Data);
+                }
             }
         }
 
@@ -527,7 +541,12 @@ namespace WimMaker
                 // The tool's redirected output is re-encoded to bytes with the system default code
                 // page, then decoded either with that same code page or with a named encoding,
                 // depending on the selected tool.
-                outputBytes = Encoding.Default.GetBytes(outputBuffer.ToString());
+                int lineCount;
+                lock (outputLock)
+                {
+                    lineCount = outputLineCount;
+                    outputBytes = Encoding.Default.GetBytes(outputBuffer.ToString());
+                }
                 if (toolId == 999)
                 {
                     ShowOutput(Encoding.Default.GetString(outputBytes).ToString());
@@ -536,11 +555,11 @@ namespace WimMaker
                 {
                     ShowOutput(Encoding.GetEncoding(StringPool.StringLookup.Get(1148)).GetString(outputBytes).ToString());
                 }
-                // Marks everything buffered so far as shown; the next tick only redraws if the
+                // Marks the lines in the shown text as shown; the next tick only redraws if the
                 // callback has counted more lines since.
-                shownLineCount = outputLineCount;
+                shownLineCount = lineCount;
             }
-            else if (outputLineCount == 0)
+            else if (outputLineCount == 0 && !toolFinished)
             {
                 // While nothing has arrived, the log is cleared once it passes 30 characters so
                 // the waiting text repeated every tick does not grow without bound.
@@ -678,16 +697,16 @@ namespace WimMaker
                 }
                 else
                 {
-                    if (cleanTargetCheckBox.Checked)
+                    // The target directory is emptied before the tool starts, and only when the
+                    // checks that RunTool makes before starting it pass.
+                    if (cleanTargetCheckBox.Checked && IsToolIdle() && File.Exists(fileHelper.releasefile(toolId)) && fileHelper.IsImageToolExs(toolId))
                     {
-                        // The target directory is emptied before the arguments are built and
-                        // before the tool starts, so it is gone even if the run later fails.
                         fileHelper.DeleteDir(targetDirTextBox.Text.Trim());
                     }
                     string text = string.Empty;
                     if (!string.IsNullOrEmpty(imageIndexTextBox.Text.Trim()))
                     {
-                        imageIndex = ((Convert.ToInt32(imageIndexTextBox.Text.Trim()) > 0) ? Convert.ToInt32(imageIndexTextBox.Text.Trim()) : 1);
+                        imageIndex = ((int.TryParse(imageIndexTextBox.Text.Trim(), out int index) && index > 0) ? index : 1);
                     }
                     if (toolId == 999)
                     {
