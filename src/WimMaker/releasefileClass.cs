@@ -41,20 +41,21 @@ namespace WimMaker
 				// A single Read may return fewer bytes than requested; the buffer is sized from
 				// Length.
 				manifestResourceStream.Read(buffer, 0, (int)manifestResourceStream.Length);
+				manifestResourceStream.Close();
 				Directory.CreateDirectory(Path.GetTempPath() + StringPool.StringLookup.SA4El0nhDC(112));
 				text = Path.GetTempPath() + StringPool.StringLookup.SA4El0nhDC(4764) + imagex + StringPool.StringLookup.SA4El0nhDC(4138);
 				// FileMode.Create overwrites a copy left by an earlier run.
-				FileStream output = new FileStream(text, FileMode.Create);
-				BinaryWriter binaryWriter = new BinaryWriter(output);
-				binaryWriter.Write(buffer, 0, buffer.Length);
-				binaryWriter.Close();
-				output.Close();
+				using (FileStream output = new FileStream(text, FileMode.Create))
+				using (BinaryWriter binaryWriter = new BinaryWriter(output))
+				{
+					binaryWriter.Write(buffer, 0, buffer.Length);
+				}
 			}
 			catch
 			{
+				// A failed unpack yields an empty path, not the path of a missing or partial file.
+				text = string.Empty;
 			}
-			// On failure text may already hold the target path even though nothing was written, so
-			// callers cannot rely on a non-empty result.
 			return text;
 		}
 
@@ -239,10 +240,11 @@ namespace WimMaker
 		{
 			string result = string.Empty;
 			string text = StringPool.StringLookup.SA4El0nhDC(4818);
+			RegistryKey registryKey = null;
+			RegistryKey parentKey = null;
 			try
 			{
-				RegistryKey registryKey = null;
-				RegistryKey parentKey = Registry.LocalMachine.OpenSubKey(StringPool.StringLookup.SA4El0nhDC(4898));
+				parentKey = Registry.LocalMachine.OpenSubKey(StringPool.StringLookup.SA4El0nhDC(4898));
 				string[] valueNames = parentKey.GetSubKeyNames();
 				// If the preferred subkey name exists it is chosen, otherwise the default kept in
 				// text.
@@ -296,6 +298,11 @@ namespace WimMaker
 			catch
 			{
 				result = string.Empty;
+			}
+			finally
+			{
+				registryKey?.Close();
+				parentKey?.Close();
 			}
 			return result;
 		}
