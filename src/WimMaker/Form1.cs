@@ -183,22 +183,22 @@ namespace WimMaker
             InitializeComponent();
         }
 
-        private void ToolsButton_Click(object o, EventArgs v)
+        private void ToolsButton_Click(object sender, EventArgs e)
         {
             Form2 form = new Form2();
             form.ShowDialog();
         }
 
-        private void Form1_Load(object o, EventArgs v)
+        private void Form1_Load(object sender, EventArgs e)
         {
         }
 
-        private void ClearLog_Click(object o, EventArgs v)
+        private void ClearLog_Click(object sender, EventArgs e)
         {
             logBox.Text = "";
         }
 
-        private void BrowseSourceDir_Click(object o, EventArgs v)
+        private void BrowseSourceDir_Click(object sender, EventArgs e)
         {
             if (sourceDirTextBox.Text != "")
             {
@@ -218,7 +218,7 @@ namespace WimMaker
             }
         }
 
-        private void BrowseOutputFile_Click(object o, EventArgs v)
+        private void BrowseOutputFile_Click(object sender, EventArgs e)
         {
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
@@ -226,7 +226,7 @@ namespace WimMaker
             }
         }
 
-        private void CaptureOption_CheckedChanged(object o, EventArgs v)
+        private void CaptureOption_CheckedChanged(object sender, EventArgs e)
         {
             if (captureOptionCheckBox.Checked)
             {
@@ -238,7 +238,7 @@ namespace WimMaker
             }
         }
 
-        private void ToolRadio6_CheckedChanged(object o, EventArgs v)
+        private void ToolRadio6_CheckedChanged(object sender, EventArgs e)
         {
             if (toolRadio6.Checked)
             {
@@ -246,7 +246,7 @@ namespace WimMaker
             }
         }
 
-        private void ToolRadio7_CheckedChanged(object o, EventArgs v)
+        private void ToolRadio7_CheckedChanged(object sender, EventArgs e)
         {
             if (toolRadio7.Checked)
             {
@@ -254,7 +254,7 @@ namespace WimMaker
             }
         }
 
-        private void ToolRadio8_CheckedChanged(object o, EventArgs v)
+        private void ToolRadio8_CheckedChanged(object sender, EventArgs e)
         {
             if (toolRadio8.Checked)
             {
@@ -262,7 +262,7 @@ namespace WimMaker
             }
         }
 
-        private void ToolRadio81_CheckedChanged(object o, EventArgs v)
+        private void ToolRadio81_CheckedChanged(object sender, EventArgs e)
         {
             if (toolRadio81.Checked)
             {
@@ -270,7 +270,7 @@ namespace WimMaker
             }
         }
 
-        private void ToolRadio999_CheckedChanged(object o, EventArgs v)
+        private void ToolRadio999_CheckedChanged(object sender, EventArgs e)
         {
             if (toolRadio999.Checked)
             {
@@ -295,7 +295,7 @@ namespace WimMaker
             return value == null ? value : value.Replace("\"", "");
         }
 
-        private void Capture_Click(object o, EventArgs v)
+        private void Capture_Click(object sender, EventArgs e)
         {
             if (sourceDirTextBox.Text.Trim() == "" || sourceDirTextBox.Text.Trim() == string.Empty || sourceDirTextBox.Text == null)
             {
@@ -370,7 +370,7 @@ namespace WimMaker
             }
         }
 
-        private void RunWithFile_Click(object o, EventArgs v)
+        private void RunWithFile_Click(object sender, EventArgs e)
         {
             if (CheckToolSelected())
             {
@@ -393,7 +393,7 @@ namespace WimMaker
             }
         }
 
-        private void Export_Click(object o, EventArgs v)
+        private void Export_Click(object sender, EventArgs e)
         {
             if (CheckToolSelected())
             {
@@ -492,12 +492,12 @@ namespace WimMaker
         /// Called from the worker thread when a run ends without starting or finishing the tool;
         /// stops the timer and writes the entry on the UI thread.
         /// </summary>
-        private void EndRunWithLog(string o)
+        private void EndRunWithLog(string message)
         {
             logBox.Invoke((UiUpdateHandler)delegate
             {
                 outputTimer.Enabled = false;
-                WriteLog(o);
+                WriteLog(message);
             });
         }
 
@@ -505,24 +505,24 @@ namespace WimMaker
         /// Runs on a thread-pool thread, not the UI thread; it only touches the static counter and
         /// buffer, under outputLock, which the timer also takes to read them on the UI thread.
         /// </summary>
-        private static void OnOutputDataReceived(object o, DataReceivedEventArgs v)
+        private static void OnOutputDataReceived(object sender, DataReceivedEventArgs e)
         {
             // Null marks end of stream and empty lines are skipped, so the line count only counts
             // lines with text.
-            if (!string.IsNullOrEmpty(v.Data))
+            if (!string.IsNullOrEmpty(e.Data))
             {
                 lock (outputLock)
                 {
                     outputLineCount++;
-                    outputBuffer.Append(Environment.NewLine + v.Data);
+                    outputBuffer.Append(Environment.NewLine + e.Data);
                 }
             }
         }
 
-        private void ShowOutput(string o)
+        private void ShowOutput(string text)
         {
             LogLineWriter writer = new LogLineWriter();
-            writer.line = o;
+            writer.line = text;
             writer.owner = this;
             UiUpdateHandler value = writer.AppendToLog;
             // The update is marshalled through Invoke because the log control must be changed on
@@ -530,7 +530,7 @@ namespace WimMaker
             logBox.Invoke(value);
         }
 
-        private void OutputTimer_Tick(object o, EventArgs v)
+        private void OutputTimer_Tick(object sender, EventArgs e)
         {
             if (outputBuffer == null)
             {
@@ -607,7 +607,7 @@ namespace WimMaker
             return result;
         }
 
-        private void Launch_Click(object o, EventArgs v)
+        private void Launch_Click(object sender, EventArgs e)
         {
             try
             {
@@ -625,7 +625,7 @@ namespace WimMaker
             }
         }
 
-        private void ModeRadio1_CheckedChanged(object o, EventArgs v)
+        private void ModeRadio1_CheckedChanged(object sender, EventArgs e)
         {
             if (modeRadio1.Checked)
             {
@@ -633,7 +633,7 @@ namespace WimMaker
             }
         }
 
-        private void ModeRadio2_CheckedChanged(object o, EventArgs v)
+        private void ModeRadio2_CheckedChanged(object sender, EventArgs e)
         {
             if (modeRadio2.Checked)
             {
@@ -641,7 +641,7 @@ namespace WimMaker
             }
         }
 
-        private void ModeRadio3_CheckedChanged(object o, EventArgs v)
+        private void ModeRadio3_CheckedChanged(object sender, EventArgs e)
         {
             if (modeRadio3.Checked)
             {
@@ -649,7 +649,7 @@ namespace WimMaker
             }
         }
 
-        private void BrowseImageFile_Click(object o, EventArgs v)
+        private void BrowseImageFile_Click(object sender, EventArgs e)
         {
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
@@ -659,7 +659,7 @@ namespace WimMaker
             }
         }
 
-        private void BrowseTargetDir_Click(object o, EventArgs v)
+        private void BrowseTargetDir_Click(object sender, EventArgs e)
         {
             if (folderBrowserDialog.ShowDialog() == DialogResult.OK)
             {
@@ -671,7 +671,7 @@ namespace WimMaker
             }
         }
 
-        private void ApplyOption_CheckedChanged(object o, EventArgs v)
+        private void ApplyOption_CheckedChanged(object sender, EventArgs e)
         {
             if (applyOptionCheckBox.Checked)
             {
@@ -683,7 +683,7 @@ namespace WimMaker
             }
         }
 
-        private void Apply_Click(object o, EventArgs v)
+        private void Apply_Click(object sender, EventArgs e)
         {
             if (CheckToolSelected())
             {
@@ -752,17 +752,17 @@ namespace WimMaker
             }
         }
 
-        private string GetFileVersionLine(string o)
+        private string GetFileVersionLine(string path)
         {
             try
             {
                 // A null path throws on Trim and is caught below, so both null and blank paths
                 // return an empty string.
-                if (!string.IsNullOrEmpty(o.Trim()))
+                if (!string.IsNullOrEmpty(path.Trim()))
                 {
                     // FileVersion can be null for a file without version data; the resulting
                     // exception is also turned into an empty string.
-                    return StringPool.StringLookup.Get(1570) + FileVersionInfo.GetVersionInfo(o).FileVersion.ToString();
+                    return StringPool.StringLookup.Get(1570) + FileVersionInfo.GetVersionInfo(path).FileVersion.ToString();
                 }
                 return string.Empty;
             }
@@ -772,9 +772,9 @@ namespace WimMaker
             }
         }
 
-        private void WriteLog(string o)
+        private void WriteLog(string message)
         {
-            logBox.AppendText(Environment.NewLine + o);
+            logBox.AppendText(Environment.NewLine + message);
             logBox.AppendText(Environment.NewLine + StringPool.StringLookup.Get(1170));
             logBox.AppendText(Environment.NewLine + StringPool.StringLookup.Get(1238));
             logBox.AppendText(Environment.NewLine + DateTime.Now);
@@ -782,7 +782,7 @@ namespace WimMaker
             logBox.ScrollToCaret();
         }
 
-        private void CleanTarget_CheckedChanged(object o, EventArgs v)
+        private void CleanTarget_CheckedChanged(object sender, EventArgs e)
         {
             if (cleanTargetCheckBox.Checked)
             {
@@ -803,7 +803,7 @@ namespace WimMaker
             }
         }
 
-        private void BrowseConfigFile_Click(object o, EventArgs v)
+        private void BrowseConfigFile_Click(object sender, EventArgs e)
         {
             OpenFileDialog configDialog = new OpenFileDialog();
             configDialog.Filter = StringPool.StringLookup.Get(1766);
@@ -814,13 +814,13 @@ namespace WimMaker
             }
         }
 
-        private void ImageIndexTextBox_KeyPress(object o, KeyPressEventArgs v)
+        private void ImageIndexTextBox_KeyPress(object sender, KeyPressEventArgs e)
         {
             // Only backspace and the digits 0 to 9 (character codes 48 to 57) are accepted as
             // typed keys.
-            if (v.KeyChar != '\b' && ((int)v.KeyChar < 48 || (int)v.KeyChar > 57))
+            if (e.KeyChar != '\b' && ((int)e.KeyChar < 48 || (int)e.KeyChar > 57))
             {
-                v.Handled = true;
+                e.Handled = true;
             }
         }
 
