@@ -185,8 +185,7 @@ namespace WimMaker
 
         private void ToolsButton_Click(object sender, EventArgs e)
         {
-            Form2 form = new Form2();
-            form.ShowDialog();
+            new Form2().ShowDialog();
         }
 
         private void Form1_Load(object sender, EventArgs e)
@@ -222,7 +221,7 @@ namespace WimMaker
         {
             if (saveFileDialog.ShowDialog() == DialogResult.OK)
             {
-                outputFileTextBox.Text = saveFileDialog.FileName.ToString();
+                outputFileTextBox.Text = saveFileDialog.FileName;
             }
         }
 
@@ -326,7 +325,7 @@ namespace WimMaker
                 if (captureNameTextBox.Text.Trim() == "" || captureNameTextBox.Text.Trim() == string.Empty || captureNameTextBox.Text == null)
                 {
                     Random random = new Random();
-                    imageName = StringPool.StringLookup.Get(412) + random.Next(1, 99).ToString();
+                    imageName = StringPool.StringLookup.Get(412) + random.Next(1, 99);
                 }
                 else
                 {
@@ -379,12 +378,12 @@ namespace WimMaker
                     string text = string.Empty;
                     if (toolId == 999)
                     {
-                        text = toolPathPrefix + StringPool.StringLookup.Get(716) + openFileDialog.FileName.ToString().Trim() + StringPool.StringLookup.Get(342);
+                        text = toolPathPrefix + StringPool.StringLookup.Get(716) + openFileDialog.FileName.Trim() + StringPool.StringLookup.Get(342);
                     }
                     else
                     {
                         text = StringPool.StringLookup.Get(776);
-                        text = text + StringPool.StringLookup.Get(324) + openFileDialog.FileName.ToString() + StringPool.StringLookup.Get(342);
+                        text = text + StringPool.StringLookup.Get(324) + openFileDialog.FileName + StringPool.StringLookup.Get(342);
                     }
                     toolArguments = text;
                     outputTimer.Enabled = true;
@@ -411,7 +410,7 @@ namespace WimMaker
                 {
                     WriteLog(StringPool.StringLookup.Get(902));
                 }
-                else if (MessageBox.Show(StringPool.StringLookup.Get(946) + exportNameTextBox.Text.ToString() + StringPool.StringLookup.Get(980), StringPool.StringLookup.Get(112), MessageBoxButtons.OKCancel) == DialogResult.OK)
+                else if (MessageBox.Show(StringPool.StringLookup.Get(946) + exportNameTextBox.Text + StringPool.StringLookup.Get(980), StringPool.StringLookup.Get(112), MessageBoxButtons.OKCancel) == DialogResult.OK)
                 {
                     string text = string.Empty;
                     if (!string.IsNullOrEmpty(imageIndexTextBox.Text.Trim()))
@@ -429,7 +428,7 @@ namespace WimMaker
                         text += StringPool.StringLookup.Get(622);
                     }
                     text += StringPool.StringLookup.Get(776);
-                    text = text + StringPool.StringLookup.Get(324) + imageFileTextBox.Text.Trim() + StringPool.StringLookup.Get(988) + imageIndex + StringPool.StringLookup.Get(324) + StripQuotes(exportNameTextBox.Text.ToString()) + StringPool.StringLookup.Get(332) + StripQuotes(exportNameTextBox.Text.ToString()) + StringPool.StringLookup.Get(996);
+                    text = text + StringPool.StringLookup.Get(324) + imageFileTextBox.Text.Trim() + StringPool.StringLookup.Get(988) + imageIndex + StringPool.StringLookup.Get(324) + StripQuotes(exportNameTextBox.Text) + StringPool.StringLookup.Get(332) + StripQuotes(exportNameTextBox.Text) + StringPool.StringLookup.Get(996);
                     toolArguments = text;
                     outputTimer.Enabled = true;
                     new Thread(RunTool).Start();
@@ -549,11 +548,11 @@ namespace WimMaker
                 }
                 if (toolId == 999)
                 {
-                    ShowOutput(Encoding.Default.GetString(outputBytes).ToString());
+                    ShowOutput(Encoding.Default.GetString(outputBytes));
                 }
                 else
                 {
-                    ShowOutput(Encoding.GetEncoding(StringPool.StringLookup.Get(1148)).GetString(outputBytes).ToString());
+                    ShowOutput(Encoding.GetEncoding(StringPool.StringLookup.Get(1148)).GetString(outputBytes));
                 }
                 // Marks the lines in the shown text as shown; the next tick only redraws if the
                 // callback has counted more lines since.
@@ -653,7 +652,7 @@ namespace WimMaker
         {
             if (openFileDialog.ShowDialog() == DialogResult.OK)
             {
-                imageFileTextBox.Text = openFileDialog.FileName.ToString();
+                imageFileTextBox.Text = openFileDialog.FileName;
                 // Picking a new image file always clears the apply option.
                 applyOptionCheckBox.Checked = false;
             }
@@ -733,17 +732,7 @@ namespace WimMaker
                         }
                         // Image file, index and target directory go between pooled delimiter
                         // strings in this fixed order.
-                        text = string.Concat(new object[]
-                        {
-                        text,
-                        StringPool.StringLookup.Get(1548),
-                        imageFileTextBox.Text.Trim(),
-                        StringPool.StringLookup.Get(988),
-                        imageIndex,
-                        StringPool.StringLookup.Get(324),
-                        targetDirTextBox.Text.Trim(),
-                        StringPool.StringLookup.Get(342)
-                        });
+                        text = string.Concat(text, StringPool.StringLookup.Get(1548), imageFileTextBox.Text.Trim(), StringPool.StringLookup.Get(988), imageIndex, StringPool.StringLookup.Get(324), targetDirTextBox.Text.Trim(), StringPool.StringLookup.Get(342));
                     }
                     toolArguments = text;
                     outputTimer.Enabled = true;
@@ -816,9 +805,8 @@ namespace WimMaker
 
         private void ImageIndexTextBox_KeyPress(object sender, KeyPressEventArgs e)
         {
-            // Only backspace and the digits 0 to 9 (character codes 48 to 57) are accepted as
-            // typed keys.
-            if (e.KeyChar != '\b' && ((int)e.KeyChar < 48 || (int)e.KeyChar > 57))
+            // Only backspace and the digits 0 to 9 are accepted as typed keys.
+            if (e.KeyChar != '\b' && (e.KeyChar < '0' || e.KeyChar > '9'))
             {
                 e.Handled = true;
             }

@@ -196,7 +196,7 @@ namespace WimMaker
 			try
 			{
 				// Only the contents are removed; the folder named by strPath itself is kept.
-				strPath = strPath.Trim().ToString();
+				strPath = strPath.Trim();
 				if (Directory.Exists(strPath))
 				{
 					string[] fileSystemEntries = Directory.GetFileSystemEntries(strPath);
