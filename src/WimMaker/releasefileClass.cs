@@ -239,59 +239,58 @@ namespace WimMaker
 		public string GetDISM()
 		{
 			string result = string.Empty;
-			string text = StringPool.StringLookup.SA4El0nhDC(4818);
+			string keyName = StringPool.StringLookup.SA4El0nhDC(4818);
 			RegistryKey registryKey = null;
 			RegistryKey parentKey = null;
 			try
 			{
 				parentKey = Registry.LocalMachine.OpenSubKey(StringPool.StringLookup.SA4El0nhDC(4898));
-				string[] valueNames = parentKey.GetSubKeyNames();
+				string[] subKeyNames = parentKey.GetSubKeyNames();
 				// If the preferred subkey name exists it is chosen, otherwise the default kept in
-				// text.
-				foreach (string text2 in valueNames)
+				// keyName.
+				foreach (string subKeyName in subKeyNames)
 				{
-					if (text2 == StringPool.StringLookup.SA4El0nhDC(4918))
+					if (subKeyName == StringPool.StringLookup.SA4El0nhDC(4918))
 					{
-						text = StringPool.StringLookup.SA4El0nhDC(4944);
+						keyName = StringPool.StringLookup.SA4El0nhDC(4944);
 						break;
 					}
 				}
-				registryKey = parentKey.OpenSubKey(text);
+				registryKey = parentKey.OpenSubKey(keyName);
 				if (registryKey == null)
 				{
-					text = StringPool.StringLookup.SA4El0nhDC(4818);
-					registryKey = parentKey.OpenSubKey(text);
+					keyName = StringPool.StringLookup.SA4El0nhDC(4818);
+					registryKey = parentKey.OpenSubKey(keyName);
 				}
-				string[] valueNames2 = registryKey.GetValueNames();
-				for (int j = 0; j < valueNames2.Length; j++)
+				string[] valueNames = registryKey.GetValueNames();
+				for (int j = 0; j < valueNames.Length; j++)
 				{
 					// Non-matching value names are blanked, not removed; they sort last and
 					// GetValue on them is then attempted.
-					if (!valueNames2[j].StartsWith(StringPool.StringLookup.SA4El0nhDC(5048)))
+					if (!valueNames[j].StartsWith(StringPool.StringLookup.SA4El0nhDC(5048)))
 					{
-						valueNames2[j] = string.Empty;
+						valueNames[j] = string.Empty;
 					}
 				}
 				// Descending order puts the highest-ranked matching name first, so the first
 				// non-empty value wins.
-				valueNames2 = SortDescending(valueNames2);
-				string text3 = string.Empty;
-				string[] array = valueNames2;
-				foreach (string name in array)
+				valueNames = SortDescending(valueNames);
+				string value = string.Empty;
+				foreach (string name in valueNames)
 				{
 					// A name with no value returns null and throws, which makes the whole lookup
 					// return empty.
-					text3 = registryKey.GetValue(name).ToString().Trim();
-					if (string.IsNullOrEmpty(text3))
+					value = registryKey.GetValue(name).ToString().Trim();
+					if (string.IsNullOrEmpty(value))
 					{
 						continue;
 					}
-					if (text3.EndsWith(StringPool.StringLookup.SA4El0nhDC(5068)))
+					if (value.EndsWith(StringPool.StringLookup.SA4El0nhDC(5068)))
 					{
-						result = text3 + StringPool.StringLookup.SA4El0nhDC(5074);
+						result = value + StringPool.StringLookup.SA4El0nhDC(5074);
 						break;
 					}
-					result = text3 + StringPool.StringLookup.SA4El0nhDC(5206);
+					result = value + StringPool.StringLookup.SA4El0nhDC(5206);
 					break;
 				}
 			}
