@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using WimMaker;
 
@@ -8,7 +7,6 @@ namespace Launcher
 	internal static class Program
 	{
 		[STAThread]
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private static void Main()
 		{
 			Application.EnableVisualStyles();

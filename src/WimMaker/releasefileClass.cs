@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using System.Runtime.CompilerServices;
 using System.Security.AccessControl;
 using Microsoft.Win32;
 
@@ -9,7 +8,6 @@ namespace WimMaker
 {
 	public class releasefileClass
 	{
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string releasefile(int imagex)
 		{
 			// Only these codes are accepted; anything else yields an empty path without touching
@@ -59,7 +57,6 @@ namespace WimMaker
 			return text;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void closefile(string filefullname)
 		{
 			try
@@ -76,7 +73,6 @@ namespace WimMaker
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsFileInUse(string fileName)
 		{
 			// Returns false for a missing file; only an IOException from an exclusive open counts
@@ -103,7 +99,6 @@ namespace WimMaker
 			return false;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsImageToolExs(int imagex)
 		{
 			// Unknown codes report true, unlike releasefile, which rejects them.
@@ -147,13 +142,11 @@ namespace WimMaker
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsFileExists(string fullfilename)
 		{
 			return File.Exists(fullfilename);
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool IsFilePathCanbeUsed(string path, bool blank)
 		{
 			bool result = false;
@@ -190,7 +183,6 @@ namespace WimMaker
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public bool DeleteDir(string strPath)
 		{
 			try
@@ -235,7 +227,6 @@ namespace WimMaker
 			}
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		public string GetDISM()
 		{
 			string result = string.Empty;
@@ -306,7 +297,6 @@ namespace WimMaker
 			return result;
 		}
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		private string[] SortDescending(string[] items)
 		{
 			string text = string.Empty;

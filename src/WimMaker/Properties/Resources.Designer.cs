@@ -3,7 +3,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Globalization;
 using System.Resources;
-using System.Runtime.CompilerServices;
 
 namespace WimMaker.Properties
 {
@@ -15,7 +14,6 @@ namespace WimMaker.Properties
 
 		private static CultureInfo resourceCulture;
 
-		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal Resources()
 		{
 		}
@@ -23,7 +21,6 @@ namespace WimMaker.Properties
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		internal static ResourceManager CachedResourceManager
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				if (resourceMan == null)
@@ -37,12 +34,10 @@ namespace WimMaker.Properties
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
 		internal static CultureInfo CultureOverride
 		{
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			get
 			{
 				return resourceCulture;
 			}
-			[MethodImpl(MethodImplOptions.NoInlining)]
 			set
 			{
 				resourceCulture = value;
