@@ -19,7 +19,7 @@ namespace WimMaker.Properties
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
-		internal static ResourceManager CachedResourceManager
+		internal static ResourceManager ResourceManager
 		{
 			get
 			{
@@ -32,7 +32,7 @@ namespace WimMaker.Properties
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Advanced)]
-		internal static CultureInfo CultureOverride
+		internal static CultureInfo Culture
 		{
 			get
 			{
