@@ -16,17 +16,17 @@ namespace WimMaker
 			{
 				return string.Empty;
 			}
-			string text = string.Empty;
+			string path = string.Empty;
 			// 999 never unpacks a resource: it prefers the kit's tool and falls back to the system
 			// directory even if that file is absent.
 			if (imagex == 999)
 			{
-				text = GetDISM();
-				if (!File.Exists(text))
+				path = GetDISM();
+				if (!File.Exists(path))
 				{
-					text = Environment.SystemDirectory + StringPool.StringLookup.SA4El0nhDC(4704);
+					path = Environment.SystemDirectory + StringPool.StringLookup.SA4El0nhDC(4704);
 				}
-				return text;
+				return path;
 			}
 			try
 			{
@@ -41,9 +41,9 @@ namespace WimMaker
 				manifestResourceStream.Read(buffer, 0, (int)manifestResourceStream.Length);
 				manifestResourceStream.Close();
 				Directory.CreateDirectory(Path.GetTempPath() + StringPool.StringLookup.SA4El0nhDC(112));
-				text = Path.GetTempPath() + StringPool.StringLookup.SA4El0nhDC(4764) + imagex + StringPool.StringLookup.SA4El0nhDC(4138);
+				path = Path.GetTempPath() + StringPool.StringLookup.SA4El0nhDC(4764) + imagex + StringPool.StringLookup.SA4El0nhDC(4138);
 				// FileMode.Create overwrites a copy left by an earlier run.
-				using (FileStream output = new FileStream(text, FileMode.Create))
+				using (FileStream output = new FileStream(path, FileMode.Create))
 				using (BinaryWriter binaryWriter = new BinaryWriter(output))
 				{
 					binaryWriter.Write(buffer, 0, buffer.Length);
@@ -52,9 +52,9 @@ namespace WimMaker
 			catch
 			{
 				// A failed unpack yields an empty path, not the path of a missing or partial file.
-				text = string.Empty;
+				path = string.Empty;
 			}
-			return text;
+			return path;
 		}
 
 		public void closefile(string filefullname)
@@ -77,14 +77,14 @@ namespace WimMaker
 		{
 			// Returns false for a missing file; only an IOException from an exclusive open counts
 			// as in use.
-			bool flag = true;
+			bool inUse = true;
 			if (File.Exists(fileName))
 			{
 				FileStream fileStream = null;
 				try
 				{
 					fileStream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.None);
-					flag = false;
+					inUse = false;
 				}
 				catch (IOException)
 				{
@@ -94,7 +94,7 @@ namespace WimMaker
 				{
 					fileStream?.Close();
 				}
-				return flag;
+				return inUse;
 			}
 			return false;
 		}
@@ -192,29 +192,29 @@ namespace WimMaker
 				if (Directory.Exists(strPath))
 				{
 					string[] fileSystemEntries = Directory.GetFileSystemEntries(strPath);
-					foreach (string text in fileSystemEntries)
+					foreach (string entry in fileSystemEntries)
 					{
-						if (File.Exists(text))
+						if (File.Exists(entry))
 						{
-							FileInfo fileInfo = new FileInfo(text);
+							FileInfo fileInfo = new FileInfo(entry);
 							// Matches on the attributes' text form, so the attribute is cleared
 							// before File.Delete.
 							if (fileInfo.Attributes.ToString().IndexOf(StringPool.StringLookup.SA4El0nhDC(4798)) != -1)
 							{
 								fileInfo.Attributes = FileAttributes.Normal;
 							}
-							File.Delete(text);
+							File.Delete(entry);
 						}
 						else
 						{
-							DirectoryInfo directoryInfo = new DirectoryInfo(text);
+							DirectoryInfo directoryInfo = new DirectoryInfo(entry);
 							if (directoryInfo.GetFiles().Length + directoryInfo.GetDirectories().Length != 0)
 							{
 								DeleteDir(directoryInfo.FullName);
 							}
 							// Directory.Delete without recursion needs the folder empty, hence the
 							// recursive call first.
-							Directory.Delete(text);
+							Directory.Delete(entry);
 						}
 					}
 				}
@@ -299,7 +299,7 @@ namespace WimMaker
 
 		private string[] SortDescending(string[] items)
 		{
-			string text = string.Empty;
+			string swap = string.Empty;
 			for (int i = 0; i < items.Length; i++)
 			{
 				// Bubble sort in place: after pass i the last i items are settled; the input array
@@ -308,9 +308,9 @@ namespace WimMaker
 				{
 					if (string.Compare(items[j + 1], items[j]) > 0)
 					{
-						text = items[j];
+						swap = items[j];
 						items[j] = items[j + 1];
-						items[j + 1] = text;
+						items[j + 1] = swap;
 					}
 				}
 			}
